@@ -118,7 +118,7 @@ namespace SpeedrunTimeDisplay
             {
                 // Despite its name, this holds whole minutes.
                 int seconds = (int)(Time / 60);
-                Time %= 60;
+                Time = Math.Round(Time % 60, 3);
                 temp = seconds.ToString() + ":" + Time.ToString();
             }
             //chat Output section
