@@ -116,10 +116,9 @@ namespace SpeedrunTimeDisplay
             // zero-padded, and exactly 60 stays "60".
             if(Time > 60)
             {
-                // Despite its name, this holds whole minutes.
-                int seconds = (int)(Time / 60);
+                int minutes = (int)(Time / 60);
                 Time = Math.Round(Time % 60, 3);
-                temp = seconds.ToString() + ":" + Time.ToString();
+                temp = minutes.ToString() + ":" + Time.ToString();
             }
             //chat Output section
             string Output = "Total time: " + temp;
