@@ -36,10 +36,10 @@ namespace SpeedrunTimeDisplay
             On.RoR2.WeeklyRun.Start += WeeklyRun_Start;
             On.RoR2.WeeklyRun.OnClientGameOver += WeeklyRun_OnClientGameOver;
             On.RoR2.Run.Start += Run_Start;
-            On.RoR2.ArenaMissionController.OnEnable += InfiniteDamage;
+            On.RoR2.ArenaMissionController.OnEnable += ArenaMissionController_OnEnable;
         }
 
-        private void InfiniteDamage(On.RoR2.ArenaMissionController.orig_OnEnable orig, ArenaMissionController self)
+        private void ArenaMissionController_OnEnable(On.RoR2.ArenaMissionController.orig_OnEnable orig, ArenaMissionController self)
         {
             if (isTrial)
             {
