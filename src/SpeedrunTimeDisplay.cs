@@ -81,14 +81,14 @@ namespace SpeedrunTimeDisplay
 
         private void SetSeedtoConfig(On.RoR2.Run.orig_PreStartClient orig, Run self)
         {
-            bool a = autoseed;
+            bool useAutoseed = autoseed;
             if (Input.GetKey(KeyCode.Backspace))
             {
                 // Backspace flips the setting rather than forcing it off: with Autoseed on,
                 // holding it starts a run with no forced seed.
-                a = !autoseed;
+                useAutoseed = !autoseed;
             }
-            if (a)
+            if (useAutoseed)
             {
                 // Must happen before orig, so the run starts with this seed.
                 self.seed = SeedVal.Value;
