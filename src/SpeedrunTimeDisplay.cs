@@ -111,17 +111,17 @@ namespace SpeedrunTimeDisplay
             RunReport info = RunReport.Generate(self, gameEndingDef);
             //Calculations
             double Time = Math.Truncate(info.runStopwatchValue * 1000) / 1000;
-            string temp = Time.ToString() ?? "";
+            string timeText = Time.ToString();
             // Example: 125.4567 is cut to 125.456 and shown as "2:5.456". The seconds part is not
             // zero-padded, and exactly 60 stays "60".
             if(Time > 60)
             {
                 int minutes = (int)(Time / 60);
                 Time = Math.Round(Time % 60, 3);
-                temp = minutes.ToString() + ":" + Time.ToString();
+                timeText = minutes.ToString() + ":" + Time.ToString();
             }
             //chat Output section
-            string Output = "Total time: " + temp;
+            string Output = "Total time: " + timeText;
             ChatMessage.SendColored(Output , "#FF99FF");
             // Only the first player's info is reported.
             Output = "Character: " + BodyCatalog.GetBodyName(info.GetPlayerInfo(0).bodyIndex);
